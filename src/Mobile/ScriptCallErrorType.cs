@@ -1,0 +1,8 @@
+namespace LansaNix.Mobile {
+
+public enum ScriptCallErrorType {
+  SCE_InvalidArgument,
+  SCE_ExceptionThrown
+}
+
+}

@@ -1,0 +1,7 @@
+namespace LansaNix.Mobile {
+
+public enum SystemErrorType {
+  SET_SDKVersionMismatch
+}
+
+}

@@ -1,0 +1,8 @@
+namespace LansaNix.Mobile {
+
+public enum ViewErrorType {
+  VET_ScriptError,
+  VET_CallFailed
+}
+
+}

@@ -1,0 +1,8 @@
+namespace LansaNix.Mobile {
+
+public enum ViewInputState {
+  VIS_Unfocused,
+  VIS_Focused
+}
+
+}
