@@ -16,6 +16,7 @@ namespace LansaNix.Mobile.Binding
 
         private View View;
         private uint Id;
+        private bool Removed;
 
         /// <summary>
         /// The view's native binder.
@@ -47,10 +48,16 @@ namespace LansaNix.Mobile.Binding
         }
 
         /// <summary>
-        /// Stops every callback from reaching this binder.
+        /// Stops every callback from reaching this binder. Only the first call does anything, so a
+        /// later Dispose from the view's finalizer leaves the static tables alone.
         /// </summary>
         internal void RemoveInstance()
         {
+            if (Removed)
+            {
+                return;
+            }
+            Removed = true;
             Instances.Remove(Id);
             RemoveInvokers();
         }
