@@ -50,6 +50,7 @@ public class EventListener : IDisposable {
           swigCMemOwn = false;
           LansaNix_NativePINVOKE.delete_EventListener(swigCPtr);
         }
+        Instances.Remove(swigCPtr.Handle);
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
       GC.SuppressFinalize(this);

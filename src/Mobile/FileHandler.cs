@@ -43,6 +43,7 @@ public class FileHandler : IDisposable {
           swigCMemOwn = false;
           LansaNix_NativePINVOKE.delete_FileHandler(swigCPtr);
         }
+        Instances.Remove(swigCPtr.Handle);
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
       GC.SuppressFinalize(this);

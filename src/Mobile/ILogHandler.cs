@@ -44,6 +44,7 @@ public class ILogHandler : IDisposable {
           swigCMemOwn = false;
           LansaNix_NativePINVOKE.delete_ILogHandler(swigCPtr);
         }
+        Instances.Remove(swigCPtr.Handle);
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
       GC.SuppressFinalize(this);

@@ -304,6 +304,7 @@ public class ViewListener : ViewListenerBase {
           swigCMemOwn = false;
           LansaNix_NativePINVOKE.delete_ViewListener(swigCPtr);
         }
+        Instances.Remove(swigCPtr.Handle);
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
       GC.SuppressFinalize(this);

@@ -51,6 +51,7 @@ public class ViewListenerBase : IDisposable {
           swigCMemOwn = false;
           LansaNix_NativePINVOKE.delete_ViewListenerBase(swigCPtr);
         }
+        Instances.Remove(swigCPtr.Handle);
         swigCPtr = new HandleRef(null, IntPtr.Zero);
       }
       GC.SuppressFinalize(this);

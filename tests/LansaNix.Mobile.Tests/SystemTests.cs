@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Xunit;
 
@@ -20,6 +21,29 @@ public class SystemTests
         Assert.True(system.Uninitialize());
         Assert.False(system.Uninitialize());
         Assert.Equal((true, 4000000000u, 7u), (settings.iOS_UseURLCache, settings.iOS_URLMemoryCacheSize, settings.iOS_URLDiskCacheSize));
+    }
+
+    [Fact]
+    public void LetsGoOfDisposedListenersAndHandlers()
+    {
+        WeakReference[] disposed = UseAndDispose();
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        GC.Collect();
+
+        Assert.All(disposed, wrapper => Assert.False(wrapper.IsAlive, wrapper.Target?.GetType().Name));
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static WeakReference[] UseAndDispose()
+    {
+        var engine = new Engine();
+        engine.Open("");
+        engine.Dispose();
+        IDisposable[] used = [engine.Events, engine.Log, engine.Pages, engine.Listener, new ViewListenerBase()];
+        foreach (IDisposable each in used)
+            each.Dispose();
+        return Array.ConvertAll(used, each => new WeakReference(each));
     }
 
     [Fact]
