@@ -80,7 +80,7 @@ public class ViewListenerBase : IDisposable {
   internal static HTTPHeader[] GetHeaders(IntPtr native)
   {
     IntPtr nativeAddress = System.Runtime.InteropServices.Marshal.ReadIntPtr(native);
-    int nativeCount = System.Runtime.InteropServices.Marshal.ReadInt32(native, (int)IntPtr.Size);
+    int nativeCount = System.Runtime.InteropServices.Marshal.ReadInt32(native, IntPtr.Size);
     // A null array or a zero count yields null rather than an empty array, so handlers must check
     // for null.
     if (nativeAddress == IntPtr.Zero || nativeCount == 0) {
@@ -89,8 +89,8 @@ public class ViewListenerBase : IDisposable {
     HTTPHeader[] headers = new HTTPHeader[nativeCount];
     for (int i = 0; i < nativeCount; ++i) {
       // Strings are read as ANSI and copied into managed strings.
-      headers[i].Field = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(nativeAddress, i * 2 * (int)IntPtr.Size));
-      headers[i].Content = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(nativeAddress, (i * 2 + 1) * (int)IntPtr.Size));
+      headers[i].Field = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(nativeAddress, i * 2 * IntPtr.Size));
+      headers[i].Content = Marshal.PtrToStringAnsi(Marshal.ReadIntPtr(nativeAddress, (i * 2 + 1) * IntPtr.Size));
     }
     return headers;
   }
