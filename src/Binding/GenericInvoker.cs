@@ -71,14 +71,13 @@ namespace LansaNix.Binding
             // Expects at least one argument, the binding name.
             LansaNix.Mobile.Binding.Value[] values = new LansaNix.Mobile.Binding.Value[argumentCount - 1];
 
-            System.Func<LansaNix.Mobile.Binding.Value> invoke = importer.Read<LansaNix.Mobile.Binding.Value>;
             for (int i = 1; i < argumentCount; ++i)
             {
                 try
                 {
                     // A failed read is reported and the loop continues, so every bad argument is
                     // reported before the call is skipped.
-                    values[i - 1] = invoke();
+                    values[i - 1] = importer.Read<LansaNix.Mobile.Binding.Value>();
                 }
                 catch (LansaNix.Mobile.Binding.BindingException exception)
                 {
