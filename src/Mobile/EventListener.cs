@@ -60,7 +60,7 @@ public class EventListener : IDisposable {
   public virtual void SystemReady() {
   }
 
-  public virtual void OnError(SystemError arg0) {
+  public virtual void OnError(SystemError error) {
   }
 
   public virtual void OnSoftwareKeyboardVisibilityChanged(bool visible) {
@@ -89,7 +89,7 @@ public class EventListener : IDisposable {
   }
 
   internal delegate void SwigDelegate_SystemReady(System.IntPtr id);
-  internal delegate void SwigDelegate_OnError(System.IntPtr arg0, System.IntPtr id);
+  internal delegate void SwigDelegate_OnError(System.IntPtr error, System.IntPtr id);
   internal delegate void SwigDelegate_OnSoftwareKeyboardVisibilityChanged(bool visible, System.IntPtr id);
   private SwigDelegate_SystemReady swigDelegate0;
   private SwigDelegate_OnError swigDelegate1;
@@ -104,9 +104,9 @@ public class EventListener : IDisposable {
     Instances[id].SystemReady();
   }
   [MonoPInvokeCallback(typeof(SwigDelegate_OnError))]
-  private static void SwigDirectorOnError(System.IntPtr arg0, System.IntPtr id) {
+  private static void SwigDirectorOnError(System.IntPtr error, System.IntPtr id) {
     // The wrapper gets no ownership, so disposing it never deletes the engine's error object.
-    Instances[id].OnError(new SystemError(arg0, false));
+    Instances[id].OnError(new SystemError(error, false));
   }
   [MonoPInvokeCallback(typeof(SwigDelegate_OnSoftwareKeyboardVisibilityChanged))]
   private static void SwigDirectorOnSoftwareKeyboardVisibilityChanged(bool visible, System.IntPtr id) {
