@@ -13,8 +13,7 @@ public static class Versioning {
   public static int SDKVersion {
     get {
       Version version = Build;
-      int result = (version.Major << 12) | (version.Minor << 8) | (version.Build << 4) | version.Revision;
-      return result;
+      return (version.Major << 12) | (version.Minor << 8) | (version.Build << 4) | version.Revision;
     }
   }
 }
